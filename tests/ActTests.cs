@@ -163,7 +163,7 @@ namespace bit_sim.Tests
             Assert.Equal(5000, RankScore(0));
 
             // Name entry as Main runs it: one letter up, the next one down, then the cancel key.
-            Keys(0, DOWN, 0, RIGHT, 0, UP, 0, X);
+            Keys(null, 0, DOWN, 0, RIGHT, 0, UP, 0, X);
             Assert.Equal(0, Call("RankingMain"));
             Assert.Equal(0, Call("ReadSaveData"));
             Assert.Equal(5000, RankScore(0));

@@ -98,11 +98,12 @@ namespace bit_sim.Tests
             };
         }
 
-        /// <summary>The pad bits of each frame in turn, then Escape.</summary>
-        public static void Keys(params int[] pads)
+        /// <summary>The pad bits of each frame in turn, then Escape; watch, if given, sees each frame first.</summary>
+        public static void Keys(Action<int> watch, params int[] pads)
         {
             Each(frame =>
             {
+                if (watch != null) { watch(frame); }
                 if (frame >= pads.Length) { return false; }
                 DX.PadInput = pads[frame];
                 return true;

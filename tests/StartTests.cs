@@ -13,7 +13,7 @@ namespace bit_sim.Tests
         {
             Start();
             // Up from ゲームスタート wraps to 終了, which the decide key picks.
-            Keys(0, UP, 0, Z);
+            Keys(null, 0, UP, 0, Z);
             Call("Main", new object[] { new string[0] });
 
             Assert.False(DX.EscapeKey);
@@ -81,15 +81,11 @@ namespace bit_sim.Tests
             int[] seen = new int[2];
             // Up wraps to 終了, down back to the top and on to ＭＳ選択; right twice wraps over the two
             // unlocked craft, left goes back; the decide key does nothing there, and picks ランキング.
-            int[] pads = { UP, 0, DOWN, 0, DOWN, 0, RIGHT, 0, RIGHT, 0, LEFT, 0, Z, 0, DOWN, 0, Z };
-            Each(frame =>
+            Keys(frame =>
             {
                 if (frame == 2) { seen[0] = Get<int>("iカーソル位置"); }
                 if (frame == 9) { seen[1] = Get<int>("i使用Ｐタイプ"); }
-                if (frame >= pads.Length) { return false; }
-                DX.PadInput = pads[frame];
-                return true;
-            });
+            }, UP, 0, DOWN, 0, DOWN, 0, RIGHT, 0, RIGHT, 0, LEFT, 0, Z, 0, DOWN, 0, Z);
 
             Assert.Equal(2, Call("TitleMain"));
             Assert.Equal(new[] { 4, 0 }, seen);
@@ -107,7 +103,7 @@ namespace bit_sim.Tests
             Call("TitleInit");
             Assert.Equal(0, Call("ReadSaveData"));
 
-            Keys(0, DOWN, 0, RIGHT, 0, X);
+            Keys(null, 0, DOWN, 0, RIGHT, 0, X);
             Assert.Equal(0, Call("RankingMain"));
 
             Assert.False(DX.EscapeKey);
@@ -123,16 +119,12 @@ namespace bit_sim.Tests
             Assert.Equal(new[] { 16, 32, 16, 32, 64, 1024 }, GAME.kcキーコンフィグ.iキー.Take(6));
             // Row 0 (決定) takes X; arrows pass rows 1-5 unchanged; at 初期状態に戻す the decide key, now
             // X, brings Z back; row 0 then takes C, and 戻る (up from the top), with C as decide, saves.
-            int[] pads = { X, 0, DOWN, 0, DOWN, 0, DOWN, 0, DOWN, 0, DOWN, 0, DOWN, 0, X, 0,
-                           UP, 0, UP, 0, UP, 0, UP, 0, UP, 0, UP, 0, C, 0, UP, 0, C };
             int[] afterReset = null;
-            Each(frame =>
+            Keys(frame =>
             {
                 if (frame == 16) { afterReset = (int[])GAME.kcキーコンフィグ.iキー.Clone(); }
-                if (frame >= pads.Length) { return false; }
-                DX.PadInput = pads[frame];
-                return true;
-            });
+            }, X, 0, DOWN, 0, DOWN, 0, DOWN, 0, DOWN, 0, DOWN, 0, DOWN, 0, X, 0,
+               UP, 0, UP, 0, UP, 0, UP, 0, UP, 0, UP, 0, C, 0, UP, 0, C);
 
             Assert.Equal(0, Call("KeyConfigMain"));
 

@@ -518,7 +518,7 @@ namespace DxLibDLL
             if (!files.TryGetValue(fileHandle, out reader)) { return -1; }
             string line = reader.ReadLine();
             if (line == null) { return -1; }
-            buffer.Append(line.Length < bufferSize ? line : line.Substring(0, Math.Max(0, bufferSize - 1)));
+            buffer.Append(line);
             return buffer.Length;
         }
 
