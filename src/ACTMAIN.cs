@@ -247,7 +247,6 @@ namespace bit_sim
                 iゲーム状態 = I状態＿ポーズ;
                 iカーソル位置 = 0;
                 i最大カーソル位置 = 1;
-                seＳＥ.FlagOn(IＳＥ＿決定);
             }
         }
 
