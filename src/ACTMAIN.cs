@@ -83,13 +83,12 @@ namespace bit_sim
                 iＦＰＳカウンタ++;
                 if (iResult != 0)
                 {
-                    //ＢＧＭ終了
-                    bgmＢＧＭ.Stop(IＢＧＭ＿ステージ１);
-                    return iResult;
+                    break;
                 }
             }
+            //ＢＧＭ終了
             bgmＢＧＭ.Stop(IＢＧＭ＿ステージ１);
-            return -1;
+            return iResult != 0 ? iResult : -1;
         }
 
         /// <summary>
