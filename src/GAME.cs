@@ -792,8 +792,8 @@ namespace bit_sim
                     seＳＥ.FlagOn(IＳＥ＿セレクト);
                 }
 
-                // On a key row, any newly pressed input is taken as the new binding, so the arrow
-                // keys themselves can be bound; Set returning -1 means the binding was refused.
+                // On a key row, any newly pressed input is offered as the new binding; Set takes only
+                // the buttons (16 to 8192), so an arrow alone moves the cursor and binds nothing.
                 if (iカーソル位置 < kcキーコンフィグ.GetValidKeyNum())
                 {
                     if (iエッジ入力 != 0)
@@ -2336,16 +2336,17 @@ namespace bit_sim
 
             try
             {
-                fs = new System.IO.FileStream(Sアザーフォルダ + "Save.dat", System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                bw = new System.IO.BinaryWriter(fs);
-
-                bw.Write(i使用可能Ｐタイプ数);
-                for (int i = 0; i < Iランキング最大数; i++)
+                using (fs = new System.IO.FileStream(Sアザーフォルダ + "Save.dat", System.IO.FileMode.Create, System.IO.FileAccess.Write))
+                using (bw = new System.IO.BinaryWriter(fs))
                 {
-                    bw.Write(rkランキング[i].iスコア);
-                    for (int j = 0; j < Iランキング名文字数; j++)
+                    bw.Write(i使用可能Ｐタイプ数);
+                    for (int i = 0; i < Iランキング最大数; i++)
                     {
-                        bw.Write(rkランキング[i].i名前[j]);
+                        bw.Write(rkランキング[i].iスコア);
+                        for (int j = 0; j < Iランキング名文字数; j++)
+                        {
+                            bw.Write(rkランキング[i].i名前[j]);
+                        }
                     }
                 }
             }

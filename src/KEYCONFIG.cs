@@ -173,16 +173,17 @@ namespace bit_sim
 			StreamWriter sw = null;
 			try
 			{
-				fs = new FileStream("other\\KeyConfig.csv",FileMode.Create,FileAccess.Write);
-				sw = new StreamWriter(fs, System.Text.Encoding.GetEncoding("Shift_JIS"));
-				
-				//データ記録
-				sw.WriteLine("#番号,値,備考");
-				for(int i=0;i<Iキー数;i++)
+				using(fs = new FileStream("other\\KeyConfig.csv",FileMode.Create,FileAccess.Write))
+				using(sw = new StreamWriter(fs, System.Text.Encoding.GetEncoding("Shift_JIS")))
 				{
-					// Rows are written as index, value and button name in the same order that
-					// ReadKeyConfigData reads them.
-					sw.WriteLine(i.ToString() + "," + iキー[i].ToString() + "," + Sボタン名[i]);
+					//データ記録
+					sw.WriteLine("#番号,値,備考");
+					for(int i=0;i<Iキー数;i++)
+					{
+						// Rows are written as index, value and button name in the same order that
+						// ReadKeyConfigData reads them.
+						sw.WriteLine(i.ToString() + "," + iキー[i].ToString() + "," + Sボタン名[i]);
+					}
 				}
 			}
 			catch(Exception ex)
