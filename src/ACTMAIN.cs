@@ -171,7 +171,7 @@ namespace bit_sim
             switch (c文字)
             {
                 case 'C':	//窓消去
-                    for (int i = 0; i < Sテキストバッファ高; i++)
+                    for (int i = 0; i < Iテキストバッファ高; i++)
                     {
                         sテキストバッファ[i] = string.Empty;
                     }
@@ -189,7 +189,7 @@ namespace bit_sim
                     break;
                 default:
                     //１行の文字数を超えたら改行
-                    if (i描画カーソルＸ >= Sテキストバッファ幅)
+                    if (i描画カーソルＸ >= Iテキストバッファ幅)
                     {
                         Kaigyou();
                     }

@@ -26,8 +26,8 @@ namespace bit_sim
         //窓設定
         public const int I窓ベースＸ = 125;	//125
         public const int I窓ベースＹ = 50;	//50
-        private const int Sテキストバッファ幅 = 25;
-        private const int Sテキストバッファ高 = 5;
+        private const int Iテキストバッファ幅 = 25;
+        private const int Iテキストバッファ高 = 5;
         private const int I文字表示時間 = 3;	//1文字表示時間
         private const int I点滅時間 = 10;		//カーソル点滅時間
         private const int Iフォントサイズ = 16;//16
@@ -336,13 +336,13 @@ namespace bit_sim
         private static int iイベント番号 = 0;	//0～
         private static bool bイベント終了フラグ = false;
         private static List<string> as文章 = new List<string>();
-        private static string[] sテキストバッファ = new string[Sテキストバッファ高];
+        private static string[] sテキストバッファ = new string[Iテキストバッファ高];
         private static bool bキャラ表示フラグ = false;
         private static int iイベントＣタイプ = 0;
         private static bool bキーウェイトフラグ = false;
         private static int i文字表示カウンタ = 0;
         private static int i点滅カウンタ = 0;
-        private static bool i点滅スイッチ = false;
+        private static bool b点滅スイッチ = false;
         private static int i描画カーソルＸ = 0;
         private static int i描画カーソルＹ = 0;
         private static int i参照行位置 = 0;
@@ -970,7 +970,7 @@ namespace bit_sim
             }
 
 
-            for (int i = 0; i < Sテキストバッファ高 ; i++)
+            for (int i = 0; i < Iテキストバッファ高 ; i++)
             {
                 sテキストバッファ[i] = string.Empty;
             }
@@ -1486,13 +1486,13 @@ namespace bit_sim
             i描画カーソルＸ = 0;
             // Once past the last of the 5 buffer rows, the text scrolls up by one line and the
             // cursor stays on the bottom row.
-            if (i描画カーソルＹ >= Sテキストバッファ高)
+            if (i描画カーソルＹ >= Iテキストバッファ高)
             {
-                for (int i = 1; i < Sテキストバッファ高; i++)
+                for (int i = 1; i < Iテキストバッファ高; i++)
                 {
                     sテキストバッファ[i - 1] = sテキストバッファ[i];
                 }
-                sテキストバッファ[Sテキストバッファ高 - 1] = string.Empty;
+                sテキストバッファ[Iテキストバッファ高 - 1] = string.Empty;
                 i描画カーソルＹ--;
             }
         }
@@ -1649,7 +1649,7 @@ namespace bit_sim
                     DX.DrawExtendGraph(I窓ベースＸ + 5, I窓ベースＹ + 20, I窓ベースＸ + 69, I窓ベースＹ + 84, iＰ表情ＧＨ[iイベントＣタイプ], DX.TRUE);
                 }
 
-                for (int i = 0; i < Sテキストバッファ高; i++)
+                for (int i = 0; i < Iテキストバッファ高; i++)
                 {
                     DX.DrawString(I窓ベースＸ + 75, I窓ベースＹ + 10 + i * 17, sテキストバッファ[i], DX.GetColor(255, 255, 255));
                 }
@@ -1661,10 +1661,10 @@ namespace bit_sim
                     if (i点滅カウンタ > I点滅時間)
                     {
                         i点滅カウンタ = 0;
-                        i点滅スイッチ = !i点滅スイッチ;
+                        b点滅スイッチ = !b点滅スイッチ;
                     }
                     i点滅カウンタ++;
-                    if (i点滅スイッチ)
+                    if (b点滅スイッチ)
                     {
                         // The prompt sits at the draw cursor, using a 17-pixel grid for both
                         // columns and rows.
