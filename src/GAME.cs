@@ -829,7 +829,7 @@ namespace bit_sim
                 }
 
                 //描画
-                DrawKeyConfigInit();
+                DrawKeyConfigScreen();
 
                 //ＳＥを再生する
                 seＳＥ.Play();
@@ -846,7 +846,7 @@ namespace bit_sim
         /// KeyConfigMain内で描画するメソッド
         /// ヘッダの改変時は、ここを重点的に見る
         /// </summary>
-        static void DrawKeyConfigInit()
+        static void DrawKeyConfigScreen()
         {
             DX.ClearDrawScreen();
 
