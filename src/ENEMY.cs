@@ -207,7 +207,7 @@ namespace bit_sim
 					{
 						iＨＰ = 0;	//iＨＰ は負の数を超えて減少しないようにするため
 						GAME.ScoreAdd(GAME.etＥタイプ[iタイプ].iスコア);
-						GAME.ExposionAdd(dＸ,dＹ,GAME.etＥタイプ[iタイプ].i爆発タイプ);
+						GAME.ExplosionAdd(dＸ,dＹ,GAME.etＥタイプ[iタイプ].i爆発タイプ);
 						this.i使用中フラグ = 0;
 						i使用数 -= 1;
 					}

@@ -404,7 +404,7 @@ namespace bit_sim
 
             // Only the sixth shot sound may overlap itself; all other effects keep the default
             // overlap setting.
-            seＳＥ.SetOvarlapFlag(true, IＳＥ＿Ｐ弾[5]);	//最後の弾のＳＥを重複させる
+            seＳＥ.SetOverlapFlag(true, IＳＥ＿Ｐ弾[5]);	//最後の弾のＳＥを重複させる
 
             //画像読み込み
             //汎用画像
@@ -1002,7 +1002,7 @@ namespace bit_sim
                 c++;
 
                 //攻撃権がある場合のみ判定を行う
-                if (pb弾[P].GetAtackFlag())
+                if (pb弾[P].GetAttackFlag())
                 {
                     //使用数を数えて、使用数だけで判定処理を終わらせる
                     j = iＥ使用数;
@@ -1367,7 +1367,7 @@ namespace bit_sim
         /// <param name="wdＸ"></param>
         /// <param name="wdＹ"></param>
         /// <param name="wiタイプ"></param>
-        public static void ExposionAdd(double wdＸ, double wdＹ, int wiタイプ)
+        public static void ExplosionAdd(double wdＸ, double wdＹ, int wiタイプ)
         {
             int i = 0;
 
@@ -1895,7 +1895,7 @@ namespace bit_sim
         }
 
         /// <summary>
-        /// ＲｋｉｎｇＭａｉｎ内で描画するメソッド
+        /// RankingMain内で描画するメソッド
         /// ヘッダの改変時は、ここを重点的に見る
         /// </summary>
         static void DrawRankingScreen()

@@ -34,7 +34,7 @@ namespace bit_sim
             return iタイプ;
         }
 
-        public bool GetAtackFlag()
+        public bool GetAttackFlag()
         {
             // True only on the single frame the counter equals the arrival count, so a shot can
             // hit once, at its target.

@@ -113,7 +113,7 @@ namespace bit_sim
             DX.StopSoundMem(iＳＥＳＨ[iＳＥ番号]);
         }
 
-        public void SetOvarlapFlag(bool wb発音重複フラグ, int wiＩＤＸ)
+        public void SetOverlapFlag(bool wb発音重複フラグ, int wiＩＤＸ)
         {
             b発音重複フラグ[wiＩＤＸ] = wb発音重複フラグ;
         }
