@@ -142,7 +142,7 @@ namespace bit_sim
 
         private void ShotType1()
         {
-            double d角度 = 0;
+            double d発射Ｘ = 0;
             double d目標Ｘ = 0;
             double d目標Ｙ = 0;
 
@@ -150,12 +150,12 @@ namespace bit_sim
             {
                 if (i < 2)
                 {
-                    // Angles go 170, 200, then 330, 300, giving two shots from each side.
-                    d角度 = 170 + i * 30;
+                    // Launch x goes 170, 200, then 330, 300, giving two shots from each side.
+                    d発射Ｘ = 170 + i * 30;
                 }
                 else
                 {
-                    d角度 = 330 - (i - 2) * 30;
+                    d発射Ｘ = 330 - (i - 2) * 30;
                 }
 
                 // Aim is jittered ±25 px around the sight; GetRand(50) yields 0–50, so the spread
@@ -164,26 +164,26 @@ namespace bit_sim
                 d目標Ｙ = iＹ + DX.GetRand(50) - 25;
 
 
-                GAME.PBulletAdd(d角度, 500, d目標Ｘ, d目標Ｙ, 1);
+                GAME.PBulletAdd(d発射Ｘ, 500, d目標Ｘ, d目標Ｙ, 1);
 
             }
         }
 
         private void ShotType2()
         {
-            double d角度 = 0;
+            double d発射Ｘ = 0;
             double d目標Ｘ = 0;
-            double d増分Ｘ = 70;
-            double d増分Ｙ = 80;
+            double d発射Ｘ増分 = 70;
+            double d目標Ｘ増分 = 80;
 
             for (int i = 0; i < 6; i++)
             {
-                // Six shots spread evenly: angles 75 to 425, targets x 25 to 425 along the sight's
+                // Six shots spread evenly: launch x 75 to 425, targets x 25 to 425 along the sight's
                 // row.
-                d角度 = 75 + (double)i * d増分Ｘ;
-                d目標Ｘ = 25 + (double)i * d増分Ｙ;
+                d発射Ｘ = 75 + (double)i * d発射Ｘ増分;
+                d目標Ｘ = 25 + (double)i * d目標Ｘ増分;
 
-                GAME.PBulletAdd(d角度, 500, d目標Ｘ, iＹ, 2);
+                GAME.PBulletAdd(d発射Ｘ, 500, d目標Ｘ, iＹ, 2);
 
             }
 
@@ -196,21 +196,21 @@ namespace bit_sim
 
         private void ShotType4(int wi残エネルギー)
         {
-            double d角度 = 0;
+            double d発射Ｘ = 0;
 
-            // Above half energy the first value is 100, otherwise 400, so the weapon behaves
-            // differently as it drains.
+            // Above half energy the shot launches from x 100, otherwise from x 400, so the weapon
+            // behaves differently as it drains.
             if (wi残エネルギー > 500)
             {
-                d角度 = 100;
+                d発射Ｘ = 100;
             }
             else
             {
-                d角度 = 400;
+                d発射Ｘ = 400;
             }
 
 
-            GAME.PBulletAdd(d角度, 500, iＸ, iＹ, 4);
+            GAME.PBulletAdd(d発射Ｘ, 500, iＸ, iＹ, 4);
         }
 
         private void ShotType5()
@@ -232,7 +232,7 @@ namespace bit_sim
 
         private void ShotType6()
         {
-            double d角度 = 0;
+            double d発射Ｘ = 0;
             double d目標Ｘ = 0;
             double d目標Ｙ = 0;
 
@@ -240,18 +240,18 @@ namespace bit_sim
             {
                 if (i < 2)
                 {
-                    d角度 = 170;
+                    d発射Ｘ = 170;
                 }
                 else
                 {
-                    d角度 = 330;
+                    d発射Ｘ = 330;
                 }
 
                 d目標Ｘ = iＸ + DX.GetRand(100) - 50;
                 d目標Ｙ = iＹ + DX.GetRand(100) - 50;
 
 
-                GAME.PBulletAdd(d角度, 500, d目標Ｘ, d目標Ｙ, 6);
+                GAME.PBulletAdd(d発射Ｘ, 500, d目標Ｘ, d目標Ｙ, 6);
 
             }
         }
