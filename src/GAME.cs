@@ -984,36 +984,36 @@ namespace bit_sim
         public static void Hit_Enemy()
         {
             //判定用変数宣言
-            int m = 0;
-            int c = 0;
-            int j = 0;
-            int e = 0;
+            int iＰ弾使用数記録 = 0;
+            int iＰ弾使用数カウント = 0;
+            int iＥ使用数記録 = 0;
+            int iＥ使用数カウント = 0;
 
             #region プレイヤー弾と敵
             //使用数を数えて、使用数だけで判定処理を終わらせる
-            m = iＰ弾使用数;
-            c = 0;
+            iＰ弾使用数記録 = iＰ弾使用数;
+            iＰ弾使用数カウント = 0;
             for (int P = 0; P < IＰ弾最大数; P++)
             {
                 if (pb弾[P].GetValidFlag() == 0)
                 {
                     continue;
                 }
-                c++;
+                iＰ弾使用数カウント++;
 
                 //攻撃権がある場合のみ判定を行う
                 if (pb弾[P].GetAttackFlag())
                 {
                     //使用数を数えて、使用数だけで判定処理を終わらせる
-                    j = iＥ使用数;
-                    e = 0;
+                    iＥ使用数記録 = iＥ使用数;
+                    iＥ使用数カウント = 0;
                     for (int E = 0; E < IＥ最大数; E++)
                     {
                         if (en敵[E].GetValidFlag() == 0)
                         {
                             continue;
                         }
-                        e++;
+                        iＥ使用数カウント++;
                         //登場が終わった敵のみ判定する（登場中に倒せてしまうため）
                         if (en敵[E].GetAppearanceFlag())
                         {
@@ -1034,14 +1034,14 @@ namespace bit_sim
                                 }
                             }
                         }
-                        if (j == e)
+                        if (iＥ使用数記録 == iＥ使用数カウント)
                         {
                             break;
                         }
                     }
                 }
                 //自弾使用数への攻撃処理ここまで
-                if (m == c)
+                if (iＰ弾使用数記録 == iＰ弾使用数カウント)
                 {
                     break;
                 }
