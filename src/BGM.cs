@@ -10,7 +10,7 @@ namespace bit_sim
         /// <summary>
         /// BGM用ハンドル / BGM Handle
         /// </summary>
-        private int[] iＢＧＭＳＨ = new int[2];
+        private int[] iＢＧＭＳＨ = new int[GAME.IＢＧＭＳＨ最大数];
 
         /// <summary>
         /// 読み込み用メソッド / method for loading
@@ -56,9 +56,9 @@ namespace bit_sim
         /// </summary>
         public void Stop()
         {
-            // Bound is fixed at 2 to match the handle array; only indices 0 and 1 are valid for
+            // The bound is the handle array's size; only indices 0 and 1 are valid for
             // Load, Play and Stop.
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < GAME.IＢＧＭＳＨ最大数; i++)
             {
                 if (DX.CheckSoundMem(iＢＧＭＳＨ[i]) == 1)
                 {

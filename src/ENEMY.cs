@@ -139,7 +139,7 @@ namespace bit_sim
 
 				//座標が画面を超えたら使用中フラグをたたむ
 				//画面サイズ500*500だから
-				if(dＸ < 0 || dＸ > 500 || dＹ < 0 || dＹ > 500)
+				if(dＸ < 0 || dＸ > GAME.I画面幅 || dＹ < 0 || dＹ > GAME.I画面高)
 				{
 					i使用中フラグ = 0;
 					i使用数 -= 1;
@@ -212,7 +212,7 @@ namespace bit_sim
 						i使用数 -= 1;
 					}
 					// The hit sound plays on every hit while in use, including the killing one.
-					GAME.seＳＥ.FlagOn(3);
+					GAME.seＳＥ.FlagOn(GAME.IＳＥ＿Ｅダメージ);
 			}
 		}
 
@@ -230,16 +230,16 @@ namespace bit_sim
 					// Switches to image 1 during the last 10 frames before an attack.
 					if(i攻撃カウンタ < GAME.etＥタイプ[iタイプ].i攻撃最大カウンタ - 10){i画像番号 = 0;}
 					else{i画像番号 = 1;}
-					// The 25 and 50 offsets place field coordinates on screen; the same offsets
+					// The map base offsets place field coordinates on screen; the same offsets
 					// are used in every draw here.
-					DX.DrawGraph(25+(int)(dＸ-GAME.etＥタイプ[iタイプ].iＨサイズＸ),50+(int)(dＹ-GAME.etＥタイプ[iタイプ].iＨサイズＹ),GAME.i敵ＧＨ[iＧＨ番号,i画像番号],1);
+					DX.DrawGraph(GAME.IマップベースＸ+(int)(dＸ-GAME.etＥタイプ[iタイプ].iＨサイズＸ),GAME.IマップベースＹ+(int)(dＹ-GAME.etＥタイプ[iタイプ].iＨサイズＹ),GAME.i敵ＧＨ[iＧＨ番号,i画像番号],1);
 				}else{
 					// Fade-in scales the half-size by counter/max, e.g. 15 of 30 draws at half
 					// width and height.
 					dbl比 = (double)i登場カウンタ/(double)GAME.I登場最大カウンタ;
 					dbl比Ｘ = GAME.etＥタイプ[iタイプ].iＨサイズＸ*dbl比;
 					dbl比Ｙ = GAME.etＥタイプ[iタイプ].iＨサイズＹ*dbl比;
-					DX.DrawExtendGraph(25+(int)(dＸ-dbl比Ｘ),50+(int)(dＹ-dbl比Ｙ),25+(int)(dＸ+dbl比Ｘ),50+(int)(dＹ+dbl比Ｙ),GAME.i敵ＧＨ[iＧＨ番号,i画像番号],1);
+					DX.DrawExtendGraph(GAME.IマップベースＸ+(int)(dＸ-dbl比Ｘ),GAME.IマップベースＹ+(int)(dＹ-dbl比Ｙ),GAME.IマップベースＸ+(int)(dＸ+dbl比Ｘ),GAME.IマップベースＹ+(int)(dＹ+dbl比Ｙ),GAME.i敵ＧＨ[iＧＨ番号,i画像番号],1);
 				}
 				i処理数 += 1;
 			}
@@ -250,10 +250,10 @@ namespace bit_sim
 		{
 			if(i使用中フラグ==1)
 			{
-				DX.DrawGraph(25+(int)(dＸ-26),50+(int)(dＹ-GAME.etＥタイプ[iタイプ].iＨサイズＹ-22),GAME.i汎用ＧＨ[12],0);
+				DX.DrawGraph(GAME.IマップベースＸ+(int)(dＸ-26),GAME.IマップベースＹ+(int)(dＹ-GAME.etＥタイプ[iタイプ].iＨサイズＹ-22),GAME.i汎用ＧＨ[GAME.IＧＨ汎＿Ｅパワー枠],0);
 				// Bar width is 50 pixels scaled by remaining HP, e.g. 30 of 60 HP gives 25;
 				// integer division rounds down.
-				DX.DrawRectGraph(25+(int)(dＸ-25),50+(int)(dＹ-GAME.etＥタイプ[iタイプ].iＨサイズＹ-20),0,0,50*iＨＰ/GAME.etＥタイプ[iタイプ].iＨＰ,10,GAME.i汎用ＧＨ[13],0,0);
+				DX.DrawRectGraph(GAME.IマップベースＸ+(int)(dＸ-25),GAME.IマップベースＹ+(int)(dＹ-GAME.etＥタイプ[iタイプ].iＨサイズＹ-20),0,0,50*iＨＰ/GAME.etＥタイプ[iタイプ].iＨＰ,10,GAME.i汎用ＧＨ[GAME.IＧＨ汎＿Ｅパワーゲージ],0,0);
 				i処理数 += 1;
 			}
 		}

@@ -48,7 +48,7 @@ namespace bit_sim
 
             iカウンタ = 0;
 
-            GAME.seＳＥ.FlagOn(4);
+            GAME.seＳＥ.FlagOn(GAME.IＳＥ＿爆発);
         }
 
         public void Explode(ref int i処理数, ref int i使用数)
@@ -86,7 +86,7 @@ namespace bit_sim
                 // I爆発最大カウンタ/10 frames per type.
                 i = iカウンタ / 10;
 
-                DX.DrawGraph(25 + (int)(dＸ - GAME.IＥＸＨサイズＸ), 50 + (int)(dＹ - GAME.IＥＸＨサイズＹ), GAME.i爆発ＧＨ[iタイプ, i], DX.TRUE);
+                DX.DrawGraph(GAME.IマップベースＸ + (int)(dＸ - GAME.IＥＸＨサイズＸ), GAME.IマップベースＹ + (int)(dＹ - GAME.IＥＸＨサイズＹ), GAME.i爆発ＧＨ[iタイプ, i], DX.TRUE);
                 // Blend mode is reset so later draws are not faded.
                 DX.SetDrawBlendMode(DX.DX_BLENDMODE_NOBLEND, 0);
 

@@ -567,7 +567,7 @@ namespace bit_sim
             // handled in Main (0 start, 2 ranking, 3 key config, 4 quit).
             i最大カーソル位置 = IＴメニュー数-1;
             iカーソル位置 = 0;
-            iランキング状態 = 0;
+            iランキング状態 = Iランキング状態＿表示;
         }
         /// <summary>
         /// 1フレームごとの処理をする
@@ -1917,9 +1917,9 @@ namespace bit_sim
             {
                 if (iアニメカウンタ < 30)
                 {
-                    // The 22-pixel step matches Iランキング文字画像幅 and the 40-pixel step matches the row
+                    // The column step is Iランキング文字画像幅 and the 40-pixel step matches the row
                     // spacing.
-                    DX.DrawGraph(440 + iランキングカーソルＸ * 22, 127 + iランキングカーソルＹ * 40, i汎用ＧＨ[IＧＨ汎＿Ｃランキング], DX.TRUE);
+                    DX.DrawGraph(440 + iランキングカーソルＸ * Iランキング文字画像幅, 127 + iランキングカーソルＹ * 40, i汎用ＧＨ[IＧＨ汎＿Ｃランキング], DX.TRUE);
                 }
                 DX.DrawString(130, I枠ベースＹ + 560, "←→：カーソル移動、↑↓：文字変更、キャンセルボタン：終了", DX.GetColor(255, 255, 255));
             }

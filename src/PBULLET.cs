@@ -152,8 +152,8 @@ namespace bit_sim
                     dＤｘ = GAME.pbtＰ弾タイプ[iタイプ].iＨサイズＸ * d倍率;
                     dＤｙ = GAME.pbtＰ弾タイプ[iタイプ].iＨサイズＹ * d倍率;
 
-                    // The 25/50 offsets map field coordinates to the screen's play area.
-                    DX.DrawExtendGraph(25 + (int)(dＸ - dＤｘ), 50 + (int)(dＹ - dＤｙ), 25 + (int)(dＸ + dＤｘ), 50 + (int)(dＹ + dＤｙ), GAME.iＰ弾ＧＨ[GAME.pbtＰ弾タイプ[iタイプ].iＧＨ], DX.TRUE);
+                    // The map base offsets map field coordinates to the screen's play area.
+                    DX.DrawExtendGraph(GAME.IマップベースＸ + (int)(dＸ - dＤｘ), GAME.IマップベースＹ + (int)(dＹ - dＤｙ), GAME.IマップベースＸ + (int)(dＸ + dＤｘ), GAME.IマップベースＹ + (int)(dＹ + dＤｙ), GAME.iＰ弾ＧＨ[GAME.pbtＰ弾タイプ[iタイプ].iＧＨ], DX.TRUE);
                 }
 
 

@@ -37,9 +37,9 @@ namespace bit_sim
             iＨＰ = GAME.ptＰタイプ[iタイプ].iＨＰ;
             i使用中武器 = 0;
 
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < GAME.IＰ武器最大数; i++)
             {
-                iエネルギー[i] = 1000;
+                iエネルギー[i] = GAME.IＰ武器最大エネルギー;
                 // Counters start at the full interval so each weapon can fire on the first frame.
                 i射撃カウンタ[i] = GAME.ptＰタイプ[iタイプ].i射撃間隔[i];
                 b回復モード[i] = false;
@@ -53,13 +53,13 @@ namespace bit_sim
 
             // Converts screen coordinates to field coordinates, then clamps them to the field's
             // 0–500 range.
-            iＸ = iＸ - 25;
-            iＹ = iＹ - 50;
+            iＸ = iＸ - GAME.IマップベースＸ;
+            iＹ = iＹ - GAME.IマップベースＹ;
 
             if (iＸ < 0) { iＸ = 0; }
-            if (iＸ > 500) { iＸ = 500; }
+            if (iＸ > GAME.I画面幅) { iＸ = GAME.I画面幅; }
             if (iＹ < 0) { iＹ = 0; }
-            if (iＹ > 500) { iＹ = 500; }
+            if (iＹ > GAME.I画面高) { iＹ = GAME.I画面高; }
 
         }
         public void Shot()
@@ -71,7 +71,7 @@ namespace bit_sim
                 // reload-type weapons, the weapon is not recharging.
                 if ((i射撃カウンタ[i使用中武器] >= GAME.ptＰタイプ[iタイプ].i射撃間隔[i使用中武器]) &&
                     (iエネルギー[i使用中武器] >= GAME.ptＰタイプ[iタイプ].i必要ＥＮ[i使用中武器]) &&
-                    ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i使用中武器] == 0) || (b回復モード[i使用中武器] == false)))
+                    ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i使用中武器] == GAME.Iリロード＿随時) || (b回復モード[i使用中武器] == false)))
                 {
                     switch (GAME.ptＰタイプ[iタイプ].i武器[i使用中武器])
                     {
@@ -91,7 +91,7 @@ namespace bit_sim
 
                     // A reload-type weapon that can no longer afford a shot enters recharge mode
                     // and stays locked until it refills to 1000.
-                    if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i使用中武器] == 1) && (iエネルギー[i使用中武器] < GAME.ptＰタイプ[iタイプ].i必要ＥＮ[i使用中武器]))
+                    if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i使用中武器] == GAME.Iリロード＿打切) && (iエネルギー[i使用中武器] < GAME.ptＰタイプ[iタイプ].i必要ＥＮ[i使用中武器]))
                     {
                         b回復モード[i使用中武器] = true;
                     }
@@ -105,7 +105,7 @@ namespace bit_sim
 
             // All three weapons tick every frame, whether held or not, so switching does not pause
             // their cooldown or regeneration.
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < GAME.IＰ武器最大数; i++)
             {
 
                 if (i射撃カウンタ[i] < GAME.ptＰタイプ[iタイプ].i射撃間隔[i])
@@ -116,15 +116,15 @@ namespace bit_sim
 
                 // Continuous weapons always regenerate; reload-type weapons regenerate only while
                 // in recharge mode.
-                if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i] == 0) || (b回復モード[i] == true))
+                if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i] == GAME.Iリロード＿随時) || (b回復モード[i] == true))
                 {
                     iエネルギー[i] = iエネルギー[i] + GAME.ptＰタイプ[iタイプ].i回復ＥＮ[i];
-                    if (iエネルギー[i] > 1000)
+                    if (iエネルギー[i] > GAME.IＰ武器最大エネルギー)
                     {
-                        iエネルギー[i] = 1000;
+                        iエネルギー[i] = GAME.IＰ武器最大エネルギー;
                     }
 
-                    if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i] == 1) && (iエネルギー[i] >= 1000))
+                    if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[i] == GAME.Iリロード＿打切) && (iエネルギー[i] >= GAME.IＰ武器最大エネルギー))
                     {
                         b回復モード[i] = false;
                     }
@@ -280,23 +280,23 @@ namespace bit_sim
 
             iＨＰ = iＨＰ - iダメージ;
 
-            // HP is clamped at 0 and sets the game state to 90; the damage sound is flagged even
+            // HP is clamped at 0 and sets the game-over state; the damage sound is flagged even
             // on the killing hit.
             if (iＨＰ <= 0)
             {
                 iＨＰ = 0;
-                GAME.iゲーム状態 = 90;
+                GAME.iゲーム状態 = GAME.I状態＿ゲームオーバー;
             }
-            GAME.seＳＥ.FlagOn(2);
+            GAME.seＳＥ.FlagOn(GAME.IＳＥ＿Ｐダメージ);
 
         }
 
 
         public void DrawSight()
         {
-            // The sight graphic is drawn centred on the cursor: the -25 offsets cancel the play
-            // area's x offset and half the sprite size.
-            DX.DrawGraph(25 + iＸ - 25, 50 + iＹ - 25, GAME.i汎用ＧＨ[7], DX.TRUE);
+            // The sight graphic is drawn centred on the cursor: the -25 offsets are half the
+            // sprite size.
+            DX.DrawGraph(GAME.IマップベースＸ + iＸ - 25, GAME.IマップベースＹ + iＹ - 25, GAME.i汎用ＧＨ[GAME.IＧＨ汎＿照準], DX.TRUE);
         }
 
         public void DrawStatus()
@@ -307,25 +307,25 @@ namespace bit_sim
 
             // Bar width is proportional to HP out of max HP, up to 150 px; e.g. 50 of 200 HP gives
             // 37 px.
-            DX.DrawRectGraph(620, 260, 0, 0, 150 * iＨＰ / GAME.ptＰタイプ[iタイプ].iＨＰ, 10, GAME.i汎用ＧＨ[11], DX.FALSE, DX.FALSE);
+            DX.DrawRectGraph(620, 260, 0, 0, 150 * iＨＰ / GAME.ptＰタイプ[iタイプ].iＨＰ, 10, GAME.i汎用ＧＨ[GAME.IＧＨ汎＿パワーゲージ], DX.FALSE, DX.FALSE);
 
             GAME.NumDraw(iＨＰ, 700, 240, 3, false);
 
             //使用中武器マーカー
-            DX.DrawGraph(575, 348 + i使用中武器 * 80, GAME.i汎用ＧＨ[14], DX.TRUE);
+            DX.DrawGraph(575, 348 + i使用中武器 * 80, GAME.i汎用ＧＨ[GAME.IＧＨ汎＿Ｃウェポン], DX.TRUE);
 
 
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < GAME.IＰ武器最大数; j++)
             {
                 if (GAME.ptＰタイプ[iタイプ].i武器[j] != -1)
                 {
 
                     DX.DrawString(580, (350 + (j * 80)), GAME.ptＰタイプ[iタイプ].s武器名称[j], DX.GetColor(255, 255, 255));
 
-                    DX.DrawRectGraph(620, 390 + j * 80, 0, 0, 150 * iエネルギー[j] / 1000, 10, GAME.i汎用ＧＨ[11], DX.FALSE, DX.FALSE);
+                    DX.DrawRectGraph(620, 390 + j * 80, 0, 0, 150 * iエネルギー[j] / GAME.IＰ武器最大エネルギー, 10, GAME.i汎用ＧＨ[GAME.IＧＨ汎＿パワーゲージ], DX.FALSE, DX.FALSE);
 
 
-                    if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[j] == 1) && (b回復モード[j] == true))
+                    if ((GAME.ptＰタイプ[iタイプ].iリロードタイミング[j] == GAME.Iリロード＿打切) && (b回復モード[j] == true))
                     {
                         i = 0;
                     }

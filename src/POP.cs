@@ -63,9 +63,9 @@ namespace bit_sim
         {
             if (i使用中フラグ == DX.TRUE)
             {
-                NumDraw(i数値, 25 + iＸ, 50 + iＹ, 5);
+                NumDraw(i数値, GAME.IマップベースＸ + iＸ, GAME.IマップベースＹ + iＹ, 5);
                 // The icon sits 110 px right, just past five 22 px digits.
-                DX.DrawGraph(25 + iＸ + 110, 50 + iＹ, GAME.iポップＧＨ[iタイプ], DX.TRUE);
+                DX.DrawGraph(GAME.IマップベースＸ + iＸ + 110, GAME.IマップベースＹ + iＹ, GAME.iポップＧＨ[iタイプ], DX.TRUE);
                 i処理数 = i処理数 + 1;
             }
         }
@@ -84,7 +84,7 @@ namespace bit_sim
                 // right-aligned; values over 5 digits drop their highest digits.
                 if (i > iカウント) { return; }
                 i一時 = i数値 % 10;
-                DX.DrawGraph(iＸ + (i最大桁数 - 1 - i) * 22, iＹ, GAME.i数字ＧＨ[i一時], DX.TRUE);
+                DX.DrawGraph(iＸ + (i最大桁数 - 1 - i) * GAME.I数値画像幅, iＹ, GAME.i数字ＧＨ[i一時], DX.TRUE);
                 i数値 /= 10;
             }
         }        

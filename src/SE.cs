@@ -10,21 +10,21 @@ namespace bit_sim
         /// <summary>
         /// SE用ハンドル / SE Handle
         /// </summary>
-        private int[] iＳＥＳＨ = new int[11];
+        private int[] iＳＥＳＨ = new int[GAME.IＳＥＳＨ最大数];
         /// <summary>
         /// Sounds requested during a frame are flagged and played together in Play(), so repeated
         /// requests in one frame play only once.
         /// </summary>
-        private bool[] bＳＥフラグ = new bool[11];
+        private bool[] bＳＥフラグ = new bool[GAME.IＳＥＳＨ最大数];
         /// <summary>
         /// Without the overlap flag, replaying a sound that is already playing restarts it instead
         /// of layering another copy.
         /// </summary>
-        private bool[] b発音重複フラグ = new bool[11];
+        private bool[] b発音重複フラグ = new bool[GAME.IＳＥＳＨ最大数];
 
         public SE()
         {
-            for (int i = 0; i < 11; i++)
+            for (int i = 0; i < GAME.IＳＥＳＨ最大数; i++)
             {
                 bＳＥフラグ[i] = false;
                 b発音重複フラグ[i] = false;
@@ -57,7 +57,7 @@ namespace bit_sim
         /// </summary>
         public void Play()
         {
-            for (int i = 0; i < 11; i++)
+            for (int i = 0; i < GAME.IＳＥＳＨ最大数; i++)
             {
                 if (bＳＥフラグ[i] == true)
                 {
@@ -95,7 +95,7 @@ namespace bit_sim
         /// </summary>
         public void Stop()
         {
-            for (int i = 0; i < 11; i++)
+            for (int i = 0; i < GAME.IＳＥＳＨ最大数; i++)
             {
                 if (DX.CheckSoundMem(iＳＥＳＨ[i]) == 1)
                 {
