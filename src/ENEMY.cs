@@ -236,7 +236,7 @@ namespace bit_sim
 				}else{
 					// Fade-in scales the half-size by counter/max, e.g. 15 of 30 draws at half
 					// width and height.
-					dbl比 = (double)i登場カウンタ/(double)GAME.I登場最大カウンタ;
+					dbl比 = (double)i登場カウンタ/GAME.I登場最大カウンタ;
 					dbl比Ｘ = GAME.etＥタイプ[iタイプ].iＨサイズＸ*dbl比;
 					dbl比Ｙ = GAME.etＥタイプ[iタイプ].iＨサイズＹ*dbl比;
 					DX.DrawExtendGraph(GAME.IマップベースＸ+(int)(dＸ-dbl比Ｘ),GAME.IマップベースＹ+(int)(dＹ-dbl比Ｙ),GAME.IマップベースＸ+(int)(dＸ+dbl比Ｘ),GAME.IマップベースＹ+(int)(dＹ+dbl比Ｙ),GAME.i敵ＧＨ[iＧＨ番号,i画像番号],1);

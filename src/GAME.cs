@@ -450,7 +450,7 @@ namespace bit_sim
                 {
                     // File names are EXPLOSION + type (1-based) + frame (0-based), e.g. type 0,
                     // frame 3 gives "EXPLOSION13.png".
-                    i爆発ＧＨ[i, j] = DX.LoadGraph(S画像フォルダ + "EXPLOSION".ToString() + (i + 1).ToString() + (j).ToString() + ".png");
+                    i爆発ＧＨ[i, j] = DX.LoadGraph(S画像フォルダ + "EXPLOSION" + (i + 1).ToString() + j.ToString() + ".png");
                 }
             }
 
@@ -1375,7 +1375,6 @@ namespace bit_sim
             // pool, so a full pool yields a partial explosion.
             for (int j = 0; j < I爆発単位数; j++)
             {
-                i = 0;
                 //使用していない爆発を探す
                 for (i = 0; i < I爆発最大数; i++)
                 {

@@ -146,7 +146,7 @@ namespace bit_sim
                 {
                     // Scale runs from 2 at launch to 1 at arrival and toward 0 at twice the count,
                     // so the sprite shrinks as it travels.
-                    d倍率 = 2 - (double)iカウンタ / (double)GAME.pbtＰ弾タイプ[iタイプ].i到達カウンタ;
+                    d倍率 = 2 - (double)iカウンタ / GAME.pbtＰ弾タイプ[iタイプ].i到達カウンタ;
 
 
                     dＤｘ = GAME.pbtＰ弾タイプ[iタイプ].iＨサイズＸ * d倍率;

@@ -180,8 +180,8 @@ namespace bit_sim
             {
                 // Six shots spread evenly: launch x 75 to 425, targets x 25 to 425 along the sight's
                 // row.
-                d発射Ｘ = 75 + (double)i * d発射Ｘ増分;
-                d目標Ｘ = 25 + (double)i * d目標Ｘ増分;
+                d発射Ｘ = 75 + i * d発射Ｘ増分;
+                d目標Ｘ = 25 + i * d目標Ｘ増分;
 
                 GAME.PBulletAdd(d発射Ｘ, 500, d目標Ｘ, iＹ, 2);
 
