@@ -2387,7 +2387,7 @@ namespace bit_sim
             //ウィンドウの表示（この時点では非ルスクリーンモード）
             DX.ChangeWindowMode(Bデバッグモード ? DX.FALSE : DX.TRUE);
             //ウィンドウのサイズの設定
-            DX.SetGraphMode(Iウインドウ幅, Iウインドウ高, Iフォントサイズ);//仮想解像度の変更など
+            DX.SetGraphMode(Iウインドウ幅, Iウインドウ高, 16);//仮想解像度の変更など
 
             //初期化処理
             if (DX.DxLib_Init() == -1)

@@ -92,7 +92,7 @@ namespace bit_sim
 			else if(iキー[i番号] == 1024){return 7;}
 			else if(iキー[i番号] == 2048){return 8;}
 			else if(iキー[i番号] == 4096){return 9;}
-			else if(iキー[i番号] == 8192){return Iキー数;}
+			else if(iキー[i番号] == 8192){return 10;}
 			else {return -1;}
 		}
 
